@@ -79,16 +79,16 @@ public class Player : MonoBehaviour {
                 transform.position -= activeVector;
                 checkCollider();
             }
-            if (otherCollider.gameObject.tag == "Door") {
+            else if (otherCollider.gameObject.tag == "Door") {
                 transform.position -= activeVector;
                 checkCollider();
             }
-            if (otherCollider.gameObject.tag == "VictoryTile") {
+            else if (otherCollider.gameObject.tag == "VictoryTile") {
                 SceneManager.LoadScene(victoryScene);
             }
             // Touching a laser or guard shows the restart image and removes this component, so the
             // player stops.
-            if (otherCollider.gameObject.tag == "Laser" || otherCollider.gameObject.tag == "Enemy") {
+            else if (otherCollider.gameObject.tag == "Laser" || otherCollider.gameObject.tag == "Enemy") {
                 restartImage.GetComponent<SpriteRenderer>().enabled = true;
                 Destroy(this);
             }
