@@ -136,11 +136,14 @@ public class JobTests
     }
 
     [Fact]
-    public void ATappedArrowMovesThePlayerOneTile()
+    public void ATappedArrowMovesThePlayerOneTileAndAWallPutsItBack()
     {
         ToLevel("", "", "", "");
-        Run("down RightArrow", "up RightArrow", "wait 2");
+        var log = new StringWriter();
+        Console.SetOut(log);
+        Run("down LeftArrow", "up LeftArrow", "wait 1", "down RightArrow", "up RightArrow", "wait 2");
         Assert.Equal("Player (1, 0)", Line("Player"));
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]
@@ -155,7 +158,7 @@ public class JobTests
     public void AClosedDoorPutsThePlayerBackAndAnOpenOneLetsItThrough()
     {
         ToLevel("rddwwa", "", "", "");
-        Run("down RightArrow", "wait 4", "up RightArrow", "down RightArrow", "up RightArrow", "wait 2");
+        Run("down RightArrow", "wait 4", "up RightArrow", "down RightArrow", "up RightArrow", "wait 3");
         Assert.Equal("Player (4, 0)", Line("Player"));
         Run("down RightArrow", "up RightArrow", "wait 1");
         Assert.Equal("Player (5, 0)", Line("Player"));
