@@ -69,11 +69,12 @@ namespace UnityEngine
             if (Input.held.Remove(key)) Input.up.Add(key);
         }
 
-        public static void Frame(int milliseconds = 100)
+        /// <summary>A tenth of a second: Update, the calls that are due, the triggers, then the Awake and
+        /// Start of what they made, the destroys and the scene load.</summary>
+        public static void Frame()
         {
-            time += milliseconds;
-            StartNew();
-            foreach (var b in Behaviours().Where(b => b.enabled && b.started)) Send(b, "Update");
+            time += 100;
+            foreach (var b in Behaviours().Where(b => b.enabled)) Send(b, "Update");
             for (Call call; (call = calls.Where(c => c.due <= time).MinBy(c => (c.due, c.order))) != null;)
             {
                 if (call.repeat > 0) call.due += call.repeat; else calls.Remove(call);
