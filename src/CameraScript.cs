@@ -42,10 +42,10 @@ public class CameraScript : MonoBehaviour
     void SpawnLaser() {
         if (vectorPicked % 2 == 0) {
             // Lasers are parented to the camera so Laser.SpawnLaser can read vectorPicked from its
-            // parent.
-            Instantiate(cameraLaser, transform.position + firstVector, Quaternion.identity, transform);
+            // parent; each also takes it now, for when a turn detaches it before it reads.
+            Instantiate(cameraLaser, transform.position + firstVector, Quaternion.identity, transform).GetComponent<Laser>().vectorPicked = vectorPicked;
         } else {
-            Instantiate(cameraVerticalLaser, transform.position + firstVector, Quaternion.identity, transform);
+            Instantiate(cameraVerticalLaser, transform.position + firstVector, Quaternion.identity, transform).GetComponent<VerticalLaser>().vectorPicked = vectorPicked;
         }
     }
 

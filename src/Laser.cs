@@ -40,10 +40,11 @@ public class Laser : MonoBehaviour
 
     void SpawnLaser() {
         // The first segment reads direction from the camera, later ones from their parent segment;
-        // the parent must be named exactly Camera.
-        if (transform.parent.name.Equals("Camera")) {
+        // the parent must be named exactly Camera. One that a camera turn detached keeps the direction
+        // the camera gave it.
+        if (transform.parent && transform.parent.name.Equals("Camera")) {
             vectorPicked = transform.parent.GetComponent<CameraScript>().vectorPicked;
-        } else {
+        } else if (transform.parent) {
             vectorPicked = transform.parent.GetComponent<Laser>().vectorPicked;
         }
         // The new segment is parented to this one so the chain can read the direction.

@@ -8,10 +8,12 @@ public class ProgramLevelManager : MonoBehaviour
     public void Awake()
     {
         // Persists across scene loads; a second copy arriving in a later scene destroys itself so
-        // only one keeps the typed code.
+        // only one keeps the typed code, and drops its tag at once so that lookups by tag find the
+        // kept one before the end of the frame.
         DontDestroyOnLoad(this);
         if (FindObjectsOfType(GetType()).Length > 1) {
             Destroy(gameObject); 
+            gameObject.tag = "Untagged";
         }
 
         Canvas = GameObject.Find("Canvas");

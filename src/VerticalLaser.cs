@@ -36,10 +36,11 @@ public class VerticalLaser : MonoBehaviour
     }
 
     void SpawnLaser() {
-        // Unlike Laser, the camera parent is recognised by tag, not name.
-        if (transform.parent.tag == "Camera") {
+        // Unlike Laser, the camera parent is recognised by tag, not name. One that a camera turn
+        // detached keeps the direction the camera gave it.
+        if (transform.parent && transform.parent.tag == "Camera") {
             vectorPicked = transform.parent.GetComponent<CameraScript>().vectorPicked;
-        } else {
+        } else if (transform.parent) {
             vectorPicked = transform.parent.GetComponent<VerticalLaser>().vectorPicked;
         }
         // Each new segment is placed one tile on along laserVectors[vectorPicked].

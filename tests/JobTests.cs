@@ -113,12 +113,18 @@ public class JobTests
     public void ATurnedCameraFiresUpAndTurnsBackFiveSecondsLater()
     {
         ToLevel("", "rrrra", "", "");
+        var log = new StringWriter();
+        Console.SetOut(log);
         Run("wait 6");
         Assert.NotNull(Line("Vertical laser (8, 3.5)"));
+        // The beam in flight at the turn flies on, then is gone.
+        Assert.NotNull(Line("Laser (6.5, 2)"));
+        Run("wait 0.5");
         Assert.Null(Line("Laser (6.5, 2)"));
         Run("wait 5.5");
         Assert.Null(Line("Vertical laser"));
         Assert.NotNull(Line("Laser (6.5, 2)"));
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]

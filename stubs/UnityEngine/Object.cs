@@ -68,7 +68,8 @@ namespace UnityEngine
 
         public static GameObject Find(string name) => Engine.Live().FirstOrDefault(g => g.name == name);
 
-        public static GameObject FindGameObjectWithTag(string tag) => Engine.Live().FirstOrDefault(g => g.tag == tag);
+        // The newest that carries the tag: the engine promises no order.
+        public static GameObject FindGameObjectWithTag(string tag) => Engine.Live().LastOrDefault(g => g.tag == tag);
     }
 
     public class Component : Object
