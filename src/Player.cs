@@ -33,11 +33,11 @@ public class Player : MonoBehaviour {
                 holdingDown = false;
             }
             else if (Input.GetKeyUp(KeyCode.DownArrow)) {
-                movementVector = new Vector3(0, -0, 0);
+                movementVector = new Vector3(0, 0, 0);
                 holdingDown = false;
             }
             else if (Input.GetKeyUp(KeyCode.LeftArrow)) {
-                movementVector = new Vector3(-0, 0, 0);
+                movementVector = new Vector3(0, 0, 0);
                 holdingDown = false;
             }
             else if (Input.GetKeyUp(KeyCode.RightArrow)) {
